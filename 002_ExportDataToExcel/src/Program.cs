@@ -7,7 +7,7 @@ namespace ExportDataToExcel
     {
         static void Main(string[] args)
         {
-            DataConnectionAccess conn = new DataConnectionAccess("Database.mdb", "", "");
+            DataConnectionAccess conn = new DataConnectionAccess("DataBase.mdb", "", "");
 
             string selectQuery = "SELECT * FROM Staff";
             DataTable dTable = conn.SQLSelectExecute(selectQuery);
