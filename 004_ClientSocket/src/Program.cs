@@ -6,12 +6,20 @@ namespace ClientSocket
 {
     class Program
     {
+        /// <summary>
+        /// The server's address: the first argument where one is given.
+        /// </summary>
+        private static string mstrHost = "192.168.2.2";
+
 		/// <summary>
 		/// Main never returns; after the three sends it spins in an empty loop, keeping the process
 		/// alive until it is killed.
 		/// </summary>
 		private static void Main(string[] args)
 		{
+            if (args.Length > 0)
+                mstrHost = args[0];
+
             SendCommand01();
             SendCommand02();
             SendCommand03();
@@ -25,7 +33,7 @@ namespace ClientSocket
         /// </summary>
         private static void SendCommand01()
         {
-            BirtusEngine.Sockets.SocketClient objClient = new SocketClient("192.168.2.2", 5900);
+            BirtusEngine.Sockets.SocketClient objClient = new SocketClient(mstrHost, 5900);
             objClient.ReceiveData += 
                 new BirtusEngine.Sockets.SocketClient.ReceiveDataEventHandler(lobjClient_ReceiveData);
             objClient.SendData("01","abcdefg");
@@ -34,7 +42,7 @@ namespace ClientSocket
         private static void SendCommand02()
         {
             BirtusEngine.Sockets.SocketClient objClient = 
-                new BirtusEngine.Sockets.SocketClient("192.168.2.2", 5900);
+                new BirtusEngine.Sockets.SocketClient(mstrHost, 5900);
             objClient.ReceiveData += new 
                 BirtusEngine.Sockets.SocketClient.ReceiveDataEventHandler(lobjClient_ReceiveData);
             objClient.SendData("02", "hijklmn");
@@ -44,7 +52,7 @@ namespace ClientSocket
         private static void SendCommand03()
         {
 		    BirtusEngine.Sockets.SocketClient objClient = 
-                new BirtusEngine.Sockets.SocketClient("192.168.2.2", 5900);
+                new BirtusEngine.Sockets.SocketClient(mstrHost, 5900);
             objClient.ReceiveData += 
                 new BirtusEngine.Sockets.SocketClient.ReceiveDataEventHandler(lobjClient_ReceiveData);
             objClient.SendData("03","abcdefg");

@@ -14,7 +14,7 @@ namespace FileServer2
 
         static void Main(string[] args)
         {
-            mobjServer = new FileServer("192.168.0.15", 18000, "", false);
+            mobjServer = new FileServer(args.Length > 0 ? args[0] : "192.168.0.15", 18000, "", false);
 
             mobjServer.ReceiveData += mobjServer_ReceiveData;
             mobjServer.OpenClientConnection += mobjServer_OpenClientConnection;

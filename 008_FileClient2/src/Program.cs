@@ -5,10 +5,18 @@ namespace FileClient2
 	class Program
 	{
 		/// <summary>
+		/// The server's address: the first argument where one is given.
+		/// </summary>
+		private static string mstrHost = "192.168.0.15";
+
+		/// <summary>
 		/// The main entry point for the application.
 		/// </summary>
 		static void Main(string[] args)
 		{
+			if (args.Length > 0)
+				mstrHost = args[0];
+
 			// The upload sends back the same file the download fetched, so it has to run second.
 			// Whether DownloadFile returns only after the transfer ends is not visible here.
 			DownloadFile();
@@ -21,14 +29,14 @@ namespace FileClient2
 			lobjFileClient.TransmissionResult += new BirtusEngine.Sockets.FileClient.TransmissionResultEventHandler(lobjFileClient_TransmissionResult);
 			// Both transfers use the same file name, host and port so the round trip targets one
 			// server.
-			lobjFileClient.DownloadFile("test.txt","","192.168.0.15",18000);
+			lobjFileClient.DownloadFile("test.txt","",mstrHost,18000);
 		}
 
 		private static void UploadFile()
 		{
 			BirtusEngine.Sockets.FileClient lobjFileClient = new BirtusEngine.Sockets.FileClient();
 			lobjFileClient.TransmissionResult += new BirtusEngine.Sockets.FileClient.TransmissionResultEventHandler(lobjFileClient_TransmissionResult);
-			lobjFileClient.UploadFile("test.txt","","192.168.0.15",18000);
+			lobjFileClient.UploadFile("test.txt","",mstrHost,18000);
 		}
 		/// <summary>
 		/// Handles the Transmission result

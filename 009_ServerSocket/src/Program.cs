@@ -15,7 +15,7 @@ namespace ServerSocket
 
         static void Main(string[] args)
         {
-            mobjServer = new SocketServer("192.168.2.2", 5900);
+            mobjServer = new SocketServer(args.Length > 0 ? args[0] : "192.168.2.2", 5900);
             mobjServer.ReceiveData += mobjServer_ReceiveData;
 
             mobjServer.OpenClientConnection += mobjServer_OpenClientConnection;
