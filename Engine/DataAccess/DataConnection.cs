@@ -62,7 +62,7 @@ namespace BirtusEngine.DataAccess
                 DataTable lobjTable = new DataTable();
                 using (DbDataReader lobjReader = NewCommand(pstrSQL).ExecuteReader())
                 {
-                    //-- ROW BY ROW: DataTable.Load would merge rows that share the key columns the provider reports ----
+                    // Row by row: DataTable.Load would merge rows that share the key columns the provider reports.
                     for (int i = 0; i < lobjReader.FieldCount; i++)
                         lobjTable.Columns.Add(lobjReader.GetName(i), lobjReader.GetFieldType(i));
                     while (lobjReader.Read())

@@ -47,24 +47,25 @@ namespace BirtusEngine.Encryption
 
         public bool FileEncrypt(string pstrSourceFile, string pstrSourceFolder, string pstrTargetFile, string pstrTargetFolder, bool pblnOverwrite)
         {
-            return FileTransform(Path.Combine(pstrSourceFolder, pstrSourceFile), Path.Combine(pstrTargetFolder, pstrTargetFile), pblnOverwrite, true);
+            return FileTransform(pstrSourceFile, pstrSourceFolder, pstrTargetFile, pstrTargetFolder, pblnOverwrite, true);
         }
 
         public bool FileDecrypt(string pstrSourceFile, string pstrSourceFolder, string pstrTargetFile, string pstrTargetFolder, bool pblnOverwrite)
         {
-            return FileTransform(Path.Combine(pstrSourceFolder, pstrSourceFile), Path.Combine(pstrTargetFolder, pstrTargetFile), pblnOverwrite, false);
+            return FileTransform(pstrSourceFile, pstrSourceFolder, pstrTargetFile, pstrTargetFolder, pblnOverwrite, false);
         }
 
         /// <summary>
         /// Writes the target unless it exists and may not be replaced; false when it is not written.
         /// </summary>
-        private bool FileTransform(string pstrSource, string pstrTarget, bool pblnOverwrite, bool pblnEncrypt)
+        private bool FileTransform(string pstrSourceFile, string pstrSourceFolder, string pstrTargetFile, string pstrTargetFolder, bool pblnOverwrite, bool pblnEncrypt)
         {
-            if (File.Exists(pstrTarget) && !pblnOverwrite)
+            string lstrTarget = Path.Combine(pstrTargetFolder, pstrTargetFile);
+            if (File.Exists(lstrTarget) && !pblnOverwrite)
                 return false;
             try
             {
-                File.WriteAllBytes(pstrTarget, Transform(File.ReadAllBytes(pstrSource), pblnEncrypt));
+                File.WriteAllBytes(lstrTarget, Transform(File.ReadAllBytes(Path.Combine(pstrSourceFolder, pstrSourceFile)), pblnEncrypt));
                 return true;
             }
             catch (Exception)

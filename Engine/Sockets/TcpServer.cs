@@ -22,12 +22,12 @@ namespace BirtusEngine.Sockets
                 while (true)
                 {
                     TcpClient lobjClient = lobjListener.AcceptTcpClient();
-                    new Thread(() => Serve(lobjClient)).Start();
+                    new Thread(() => ServeClient(lobjClient)).Start();
                 }
             }).Start();
         }
 
-        private void Serve(TcpClient pobjClient)
+        private void ServeClient(TcpClient pobjClient)
         {
             IPEndPoint lobjRemote = (IPEndPoint)pobjClient.Client.RemoteEndPoint;
             OpenClientConnection?.Invoke(lobjRemote.Address.ToString(), lobjRemote.Port);
