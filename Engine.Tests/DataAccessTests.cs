@@ -30,7 +30,7 @@ namespace Engine.Tests
             DataConnectionAccess lobjAccess = new DataConnectionAccess(Path.Combine(lstrFolder, "DataBase.mdb"), "", "");
             Assert.Equal(new[] { "Mary" }, Column(lobjAccess.SQLSelectExecute("SELECT Name FROM Staff")));
             DataConnectionSQLServer lobjServer = new DataConnectionSQLServer("", Path.Combine(lstrFolder, "DataBase"));
-            Assert.Equal(new[] { "1", "2", "3" }, Column(lobjServer.SQLSelectExecute("SELECT IDPerson FROM Staff ORDER BY IDPerson")));
+            Assert.Equal(new[] { "Mary" }, Column(lobjServer.SQLSelectExecute("SELECT Name FROM Staff")));
         }
 
         [Fact]

@@ -28,10 +28,11 @@ namespace DataAccess
 
         static void Access()
         {
+            DataConnectionAccess dataAccess = null;
             try
             {
                 //-- INICIALIZING THE OBJECT AND BEGIN TRANSACTION -------
-                DataConnectionAccess dataAccess = new DataConnectionAccess("DataBase.mdb", "", "");
+                dataAccess = new DataConnectionAccess("DataBase.mdb", "", "");
 
                 // Both inserts share this transaction, so they are committed together.
                 dataAccess.BeginTransaction();
@@ -113,7 +114,9 @@ namespace DataAccess
             catch(Exception ex)
             {
                // Only the message survives the rethrow; the inner exception and stack trace are
-               // dropped, and the connection is not closed when a step fails.
+               // dropped. The connection is closed, rolling back an open transaction.
+               if (dataAccess != null)
+                   dataAccess.CloseConnection();
                throw new ApplicationException(ex.Message);
             }
 
@@ -121,10 +124,11 @@ namespace DataAccess
 
         static void SQLServer()
         {
+            DataConnectionSQLServer dataAccess = null;
             try
             {
                 //-- INICIALIZING THE OBJECT AND BEGIN TRANSACTION -------
-                DataConnectionSQLServer dataAccess = new DataConnectionSQLServer("PC-NAME\\INSTANCE", "DataBase");
+                dataAccess = new DataConnectionSQLServer("PC-NAME\\INSTANCE", "DataBase");
 
                 // Both inserts share this transaction, so they are committed together.
                 dataAccess.BeginTransaction();
@@ -182,11 +186,11 @@ namespace DataAccess
 
 
                 //-- DELETE PREVIEW INSERTED REGISTERS FROM DATABASE -----
-                     sql = "DELETE FROM STAFF WHERE IDPERSON=30";
+                     sql = "DELETE FROM STAFF WHERE NAME='John' AND LASTNAME='Smith' AND STREET='5th' AND CITY='New York'";
 
                      bool deleted = dataAccess.SQLCommandExecute(sql);
 
-                     sql = "DELETE FROM STAFF WHERE IDPERSON=40";
+                     sql = "DELETE FROM STAFF WHERE NAME='David' AND LASTNAME='Johnson' AND STREET='8th' AND CITY='Boston'";
 
                      bool deleted2 = dataAccess.SQLCommandExecute(sql);
 
@@ -206,7 +210,9 @@ namespace DataAccess
             catch(Exception ex)
             {
                // Only the message survives the rethrow; the inner exception and stack trace are
-               // dropped, and the connection is not closed when a step fails.
+               // dropped. The connection is closed, rolling back an open transaction.
+               if (dataAccess != null)
+                   dataAccess.CloseConnection();
                throw new ApplicationException(ex.Message);
             }
 
