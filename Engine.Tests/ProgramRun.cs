@@ -80,8 +80,10 @@ namespace Engine.Tests
 
         public void Dispose()
         {
+            //-- WAIT FOR THE KILLED PROGRAM TO FREE ITS PORT BEFORE THE NEXT TEST STARTS ONE ON IT ----
             if (!mobjProcess.HasExited)
                 mobjProcess.Kill();
+            mobjProcess.WaitForExit();
         }
     }
 }
