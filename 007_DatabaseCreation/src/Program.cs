@@ -87,8 +87,7 @@ namespace DatabaseCreation
 		
 		static void SQLServer()
 		{
-			BirtusEngine.DataAccess.DatabaseStructureSQLServer lobjDB = new
-				BirtusEngine.DataAccess.DatabaseStructureSQLServer(
+			new BirtusEngine.DataAccess.DatabaseStructureSQLServer(
 				"PC-NAME\\INSTANCE", 
 				"DataBase",
 				lobjStruct);
@@ -97,8 +96,7 @@ namespace DatabaseCreation
 		
 		static void Access()
 		{
-			BirtusEngine.DataAccess.DatabaseStructureAccess lobjDB = new
-				BirtusEngine.DataAccess.DatabaseStructureAccess(
+			new BirtusEngine.DataAccess.DatabaseStructureAccess(
 				"DataBase.mdb",
 				"" ,
 				"",

@@ -31,8 +31,6 @@ namespace ServerSocket
 
         static void mobjServer_ReceiveData(string pstrCommand, string pstrData, string pstrIP, int pintTCPPort, object pobjChannel)
         {
-            string strData = "";
-
             // An empty command gets no reply at all, not even the error reply the default case
             // sends.
             if (pstrCommand.Length > 0)
@@ -40,7 +38,6 @@ namespace ServerSocket
                 switch (pstrCommand)
                 {
                     case "01":
-                        strData = pstrData;
                         Console.WriteLine("Command '01' received from IP: " + pstrIP + " - TCP Port: " + pintTCPPort);
 
                         // The argument is the constant "FF", so the outcome of this check never
@@ -50,7 +47,6 @@ namespace ServerSocket
 
                         break;
                     case "02":
-                        strData = pstrData;
                         Console.WriteLine("Command '02' received IP: " + pstrIP + " - TCP Port: " + pintTCPPort);
                         mobjServer.SendResponse("FF", "Command '02' executed successfully", pobjChannel);
                         break;
